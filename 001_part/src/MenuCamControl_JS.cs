@@ -3,6 +3,12 @@ using UnityEngine;
 [System.Serializable] 	// types can be nested in inspector / Serialized in UnityEditor
 public partial class MenuCamControl_JS : MonoBehaviour
 {
+public Transform currentMount;
+public float speedFactor;
+public float zoomFactor;
+public Camera cameraComponent;
+private Vector3 lastPosition;
+
 public MenuCamControl_JS()
 {
 
