@@ -50,7 +50,7 @@ namespace UnityEngine
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
-			foreach (Component component in original.components.Skip(1))
+			foreach (Component component in original.components.Where(c => c is not Transform))
 			{
 				Component clone = (Component)component.MemberwiseClone();
 				clone.gameObject = copy;

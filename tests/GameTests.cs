@@ -72,7 +72,7 @@ public class GameTests
 	[Fact]
 	public void MenuCameraGlidesToItsMountAndWidensWithTheStep()
 	{
-		GameObject cameraObject = new GameObject("Main Camera");
+		cameraObject = new GameObject("Main Camera");
 		cameraObject.transform.position = new Vector3(0, 0, -10);
 		MenuCamControl_JS menuCamera = cameraObject.AddComponent<MenuCamControl_JS>();
 		menuCamera.cameraComponent = cameraObject.AddComponent<Camera>();
