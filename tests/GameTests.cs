@@ -33,7 +33,7 @@ public class GameTests
 		GameObject canvas = new GameObject("Canvas") { tag = "canvas" };
 		score = new GameObject("UI", canvas).AddComponent<Text>();
 		mission = new GameObject("UI2", canvas).AddComponent<Text>();
-		mission.text = "0/5";
+		mission.text = "0/12";
 		life = new GameObject("Life") { tag = "life" };
 		new GameObject("Lost").AddComponent<Animator>();
 		new GameObject("Back_menu");
@@ -175,7 +175,7 @@ public class GameTests
 		Assert.Equal(1, PlayerPrefs.GetInt("people_die"));
 
 		Engine.Frame(1);
-		mission.text = "5/5";
+		mission.text = "12/12";
 		Engine.Frame(0.1f);
 		PatientDead second = patients.transform.GetChild(0).GetComponent<PatientDead>();
 		second.gameObject.SendMessage("OnTriggerEnter2D", ground);

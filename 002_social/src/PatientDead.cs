@@ -39,10 +39,9 @@ public class PatientDead : MonoBehaviour
 	          DecreaseScore(15);
 	          
 	          //create another
-	          int patientsRequiring = int.Parse(mission.text[0].ToString());
+	          int patientsRequiring = int.Parse(TachChuoi(mission.text.ToString(),true));
 	          
-	          // Only the first character is parsed, so the done count is read as a single digit;
-	          // another patient is spawned while it is below the total.
+	          // The done count comes before the slash; another patient is spawned while it is below the total.
 	          if (patientsRequiring < mission_count)
 	          {
 		          for (int i = 0; i < containers.transform.childCount; i++)
