@@ -14,7 +14,7 @@ menuCamera.setMount(mount.transform);
 GameObject social = new GameObject("Social");
 social.AddComponent<LEADERBOARDIDS>().leaderboardIds.Add(new LEADERBOARDIDS.MyClass { leaderboardId = "high_score" });
 Button leaderboardButton = new GameObject("Leaderboard").AddComponent<Button>();
-leaderboardButton.gameObject.AddComponent<OpenLeaderBoard>();
+leaderboardButton.gameObject.AddComponent<OpenLeaderboard>();
 Button achievementButton = new GameObject("Achievements").AddComponent<Button>();
 achievementButton.gameObject.AddComponent<OpenAchievement>();
 

@@ -8,7 +8,7 @@ using GooglePlayGames.BasicApi;
 /// <summary>
 /// Needs a Button on the same GameObject; clicking it opens the leaderboard screen.
 /// </summary>
-public class OpenLeaderBoard : MonoBehaviour
+public class OpenLeaderboard : MonoBehaviour
 {
 
     // Use this for initialization

@@ -106,7 +106,7 @@ public class GameTests
 		GameObject social = new GameObject("Social");
 		social.AddComponent<LEADERBOARDIDS>().leaderboardIds.Add(new LEADERBOARDIDS.MyClass { leaderboardId = "high_score" });
 		Button button = social.AddComponent<Button>();
-		social.AddComponent<OpenLeaderBoard>();
+		social.AddComponent<OpenLeaderboard>();
 		Engine.Frame(0.1f);
 
 		string shown = Output(button.onClick.Invoke);
