@@ -19,7 +19,7 @@ public class PatientDead : MonoBehaviour
 	        score = canvas.transform.Find("UI").GetComponentInChildren<Text>();
 	        mission = canvas.transform.Find("UI2").GetComponentInChildren<Text>();
 	        // The total needed comes after the slash, e.g. "3/10" gives 10.
-	        mission_count = int.Parse(TachChuoi(mission.text.ToString(),false));
+	        mission_count = int.Parse(TachChuoi(mission.text,false));
 	       
 	        containers = GameObject.Find("Containers");
 	        life = GameObject.FindGameObjectWithTag("life");
@@ -39,10 +39,10 @@ public class PatientDead : MonoBehaviour
 	          DecreaseScore(15);
 	          
 	          //create another
-	          int patientsRequiring = int.Parse(TachChuoi(mission.text.ToString(),true));
+	          int patientsDone = int.Parse(TachChuoi(mission.text,true));
 	          
 	          // The done count comes before the slash; another patient is spawned while it is below the total.
-	          if (patientsRequiring < mission_count)
+	          if (patientsDone < mission_count)
 	          {
 		          for (int i = 0; i < containers.transform.childCount; i++)
 		          {
@@ -102,9 +102,9 @@ public class PatientDead : MonoBehaviour
 	     if (score.text != String.Empty)
 	     {
 		     // Score never goes below zero, e.g. 10 minus 15 shows "0".
-		     if (int.Parse(score.text.ToString()) - point >= 0)
+		     if (int.Parse(score.text) - point >= 0)
 		     {
-			     score.text = (int.Parse(score.text.ToString()) - point).ToString();
+			     score.text = (int.Parse(score.text) - point).ToString();
 		     }
 		     else
 		     {
