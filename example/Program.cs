@@ -12,7 +12,7 @@ mount.transform.position = new Vector3(0, 0, 10);
 menuCamera.setMount(mount.transform);
 
 GameObject social = new GameObject("Social");
-social.AddComponent<LEADERBOARDIDS>().leaderboardIds.Add(new LEADERBOARDIDS.MyClass { leaderboardId = "high_score" });
+social.AddComponent<LEADERBOARDIDS>().leaderboardIds.Add(new LEADERBOARDIDS.LeaderboardId { leaderboardId = "high_score" });
 Button leaderboardButton = new GameObject("Leaderboard").AddComponent<Button>();
 leaderboardButton.gameObject.AddComponent<OpenLeaderboard>();
 Button achievementButton = new GameObject("Achievements").AddComponent<Button>();

@@ -104,7 +104,7 @@ public class GameTests
 	public void LeaderboardButtonShowsTheLeaderboardAndListsEachId()
 	{
 		GameObject social = new GameObject("Social");
-		social.AddComponent<LEADERBOARDIDS>().leaderboardIds.Add(new LEADERBOARDIDS.MyClass { leaderboardId = "high_score" });
+		social.AddComponent<LEADERBOARDIDS>().leaderboardIds.Add(new LEADERBOARDIDS.LeaderboardId { leaderboardId = "high_score" });
 		Button button = social.AddComponent<Button>();
 		social.AddComponent<OpenLeaderboard>();
 		Engine.Frame(0.1f);

@@ -6,12 +6,12 @@ namespace Minevik.social
     public class LEADERBOARDIDS : MonoBehaviour
     {
         [System.Serializable]
-        public class MyClass
+        public class LeaderboardId
         {
             public string leaderboardId;
         }
 
-        public List<MyClass> leaderboardIds = new List<MyClass>();
+        public List<LeaderboardId> leaderboardIds = new List<LeaderboardId>();
 
         private void Start()
         {

@@ -18,14 +18,14 @@ namespace Minevik.social
     {
         public static bool LEADERBOARD_INIT_IS_INITIALIZED = false;
 
-        private static List<LEADERBOARDIDS.MyClass> _LEADERBOARDIDS;
+        private static List<LEADERBOARDIDS.LeaderboardId> _LEADERBOARDIDS;
 
         private static ILeaderboard lb;
         private static Action<bool> onResultX;
         private static Action<bool> onResultY;
         private static Action<bool> onResultZ;
 
-        public static List<LEADERBOARDIDS.MyClass> LEADERBOARDIDS { get { return _LEADERBOARDIDS; } set { _LEADERBOARDIDS = value; } }
+        public static List<LEADERBOARDIDS.LeaderboardId> LEADERBOARDIDS { get { return _LEADERBOARDIDS; } set { _LEADERBOARDIDS = value; } }
         public static void Init()
         {
             PlayGamesPlatform.DebugLogEnabled = true;
@@ -129,12 +129,12 @@ namespace Minevik.social
         /// <summary>
         /// Progress is on a 0 to 100 scale, so 100 reports the achievement as fully unlocked.
         /// </summary>
-        static float timeProcessAchievement = 100;
+        static float achievementProgress = 100;
         public static void UnlockAchievement(string achievementId)
         {
             if (IsInitialized())
             {
-                Social.Active.ReportProgress(achievementId, timeProcessAchievement, (bool succes) =>
+                Social.Active.ReportProgress(achievementId, achievementProgress, (bool succes) =>
                 {
                     if (succes)
                     {
