@@ -12,8 +12,8 @@ private Vector3 lastPosition;
 public MenuCamControl_JS()
 {
 
-	speedFactor = (0.1f);
-	zoomFactor = (1.0f);
+	speedFactor = 0.1f;
+	zoomFactor = 1.0f;
 }
 
 public virtual void Start()
@@ -28,15 +28,15 @@ public virtual void Update()
 		
 	
 	//position(current position, target, speed)
-	this.transform.position = (UnityEngine.Vector3.Lerp(this.transform.position, currentMount.position, 0.1f));
+	this.transform.position = UnityEngine.Vector3.Lerp(this.transform.position, currentMount.position, 0.1f);
 	
 	//rotation(from,to,speed)
-	this.transform.rotation = (UnityEngine.Quaternion.Slerp(this.transform.rotation, currentMount.rotation, (this.speedFactor)));
+	this.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, currentMount.rotation, this.speedFactor);
 	
 	//camera zoom		
-	float amountmoved = UnityEngine.Vector3.Magnitude(this.transform.position - (lastPosition));
+	float amountmoved = UnityEngine.Vector3.Magnitude(this.transform.position - lastPosition);
 	// Moving 0.5 units this frame with zoomFactor 1 gives 61 degrees; at rest it settles at 61.
-	cameraComponent.fieldOfView = (60f + amountmoved + this.zoomFactor);
+	cameraComponent.fieldOfView = 60f + amountmoved + this.zoomFactor;
 	// Stored after measuring so next frame's widening reflects only that frame's step.
 	lastPosition = this.transform.position;		
 		
